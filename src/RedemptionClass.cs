@@ -1696,15 +1696,15 @@ namespace PrinoVex.Migration.Dedupe
                         m_DupItemsDataTable.Rows.Add(assignRow1);
                     }
                     Application.DoEvents();
-                    // Document items always go through the .msg round trip. On that path results
-                    // stays 0, so the item is neither counted as copied nor as a duplicate, but
-                    // its key is still recorded.
+                    // Document items always go through the .msg round trip, and count as copied
+                    // once it has saved them.
                     if (objEmailItem.MessageClass.Contains("IPM.Document"))
                     {
                         objEmailItem.SaveAs(p_strDestPathForMail, rdoSaveAsType.olMSG);
                         Redemption.RDOMail msgmail = ((Redemption.RDOItems)rdoFolder.Items).Add(rdoFolder.DefaultItemType);
                         msgmail.Import(p_strDestPathForMail, rdoSaveAsType.olMSG);
                         msgmail.Save();
+                        results = 1;
                     }
                     else
                     {
