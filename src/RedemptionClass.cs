@@ -184,10 +184,12 @@ namespace PrinoVex.Migration.Dedupe
                 m_objDestinationStore = (RDOPstStore)m_objDestRDOSession.LogonPstStore(m_strFullPSTpath, rdoStoreType.olStoreDefault, stDestinationPstName, null, null);
                 Application.DoEvents();
                 // Default folders created in a new file are deleted so the destination only holds
-                // folders rebuilt from the source.
-                foreach (RDOFolder fld in ((RDOFolders)m_objDestinationStore.IPMRootFolder.Folders))
+                // folders rebuilt from the source. They go from the last one down, as each
+                // deletion shifts the folders after it.
+                RDOFolders objFolders = (RDOFolders)m_objDestinationStore.IPMRootFolder.Folders;
+                for (int iFld = objFolders.Count; iFld >= 1; iFld--)
                 {
-                    fld.Delete();
+                    objFolders[iFld].Delete();
                 }
             }
             catch (Exception objEx)
@@ -317,6 +319,7 @@ namespace PrinoVex.Migration.Dedupe
             catch (Exception objEx)
             {
                 m_objLog4Net.Error("RedemptionClass class (copyMail)" + objEx.Message);
+                throw;
             }
         }
         
@@ -367,8 +370,9 @@ namespace PrinoVex.Migration.Dedupe
                         }
 
                     }
-                    catch (Exception)
+                    catch (Exception objEx)
                     {
+                        m_objLog4Net.Error("RedemptionClass class (mergePSTExec)" + objEx.Message);
                     }
                     // In demo mode at most 15 item positions are read per folder; positions that
                     // are not mail items still count toward the limit.
@@ -684,11 +688,11 @@ namespace PrinoVex.Migration.Dedupe
                     if (rdoFolder == null)
                     {
                         // Folder paths escape '/', '%' and '\' in names. These escapes are
-                        // reversed so the created folder has the real name. "%25" is decoded after
-                        // "%2F", so a literal "%2F" in a name comes out as "/".
+                        // reversed so the created folder has the real name. "%25" is decoded
+                        // last, so a literal "%2F" or "%5C" in a name stays as it is.
                         string finalFolder = arrDestFolders[i].Replace("%2F", "/");
-                        finalFolder = finalFolder.Replace("%25", "%");
                         finalFolder = finalFolder.Replace("%5C", "\\");
+                        finalFolder = finalFolder.Replace("%25", "%");
                         Application.DoEvents();
                         switch (defaultItemType)
                         {
@@ -837,7 +841,7 @@ namespace PrinoVex.Migration.Dedupe
             MD5 md5Hasher = MD5.Create();
 
             // Convert the input string to a byte array and compute the hash.
-            byte[] data = Encoding.ASCII.GetBytes(input);
+            byte[] data = Encoding.UTF8.GetBytes(input);
             byte[] new1 = md5Hasher.ComputeHash(data);
             StringBuilder sBuilder = new StringBuilder();
 
@@ -938,13 +942,13 @@ namespace PrinoVex.Migration.Dedupe
                 DataRow[] foundRowS = m_DupItemsDataTable.Select("DuplicateStr='" + strConcat + "'"); // validation pupose
                 if (foundRowS.Length < 1) //Condition for duplicate checking
                 {
+                    copyMail((Redemption.RDOMail)rdoContact, (Redemption.RDOFolder2)(rdoDestFolder));
                     if (strConcat != null)
                     {
                         DataRow assignRow1 = m_DupItemsDataTable.NewRow();//Adding new datarow
                         assignRow1[0] = fullString;// Adding  data value
                         m_DupItemsDataTable.Rows.Add(assignRow1);
                     }
-                    copyMail((Redemption.RDOMail)rdoContact, (Redemption.RDOFolder2)(rdoDestFolder));
                     results = 1;
                 }
                 else
@@ -1119,13 +1123,13 @@ namespace PrinoVex.Migration.Dedupe
                 
                 if (foundRowS.Length < 1) //Condition for duplicate checking
                 {
+                    copyMail((Redemption.RDOMail)objNoteItem, (Redemption.RDOFolder2)(rdoFolder));
                     if (strConcat != null)
                     {
                         DataRow assignRow1 = m_DupItemsDataTable.NewRow();//Adding new datarow
                         assignRow1[0] = fullString;// Adding  data validation
                         m_DupItemsDataTable.Rows.Add(assignRow1);
                     }
-                    copyMail((Redemption.RDOMail)objNoteItem, (Redemption.RDOFolder2)(rdoFolder));
                     results = 1;
                 }
                 else
@@ -1218,6 +1222,7 @@ namespace PrinoVex.Migration.Dedupe
                 if (foundRowS.Length < 1) //Condition for duplicate checking
                 {
 
+                    copyMail((Redemption.RDOMail)objJournalItem, (Redemption.RDOFolder2)(rdoFolder));
                     if (strConcat != null)
                     {
                         DataRow assignRow1 = m_DupItemsDataTable.NewRow();//Adding new datarow
@@ -1225,7 +1230,6 @@ namespace PrinoVex.Migration.Dedupe
                         m_DupItemsDataTable.Rows.Add(assignRow1);
                     }
 
-                    copyMail((Redemption.RDOMail)objJournalItem, (Redemption.RDOFolder2)(rdoFolder));
                     results = 1;
                 }
                 else
@@ -1324,6 +1328,7 @@ namespace PrinoVex.Migration.Dedupe
 
                 if (foundRowS.Length < 1) //Condition for duplicate checking
                 {
+                    copyMail((Redemption.RDOMail)objCalenderItem, (Redemption.RDOFolder2)(rdoFolder));
                     if (strConcat != null)
                     {
                         DataRow assignRow1 = m_DupItemsDataTable.NewRow();//Adding new datarow
@@ -1331,7 +1336,6 @@ namespace PrinoVex.Migration.Dedupe
                         m_DupItemsDataTable.Rows.Add(assignRow1);
                     }
                     Application.DoEvents();
-                    copyMail((Redemption.RDOMail)objCalenderItem, (Redemption.RDOFolder2)(rdoFolder));
                     results = 1;
                 }
                 else
@@ -1436,6 +1440,7 @@ namespace PrinoVex.Migration.Dedupe
 
                 if (foundRowS.Length < 1) //Condition for duplicate checking
                 {
+                    copyMail((Redemption.RDOMail)rdoTask, (Redemption.RDOFolder2)(rdoFolder));
                     if (strConcat != null)
                     {
                         DataRow assignRow1 = m_DupItemsDataTable.NewRow();//Adding new datarow
@@ -1443,7 +1448,6 @@ namespace PrinoVex.Migration.Dedupe
                         m_DupItemsDataTable.Rows.Add(assignRow1);
                     }
                     Application.DoEvents();
-                    copyMail((Redemption.RDOMail)rdoTask, (Redemption.RDOFolder2)(rdoFolder));
                     results = 1;
                 }
                 else
@@ -1548,13 +1552,13 @@ namespace PrinoVex.Migration.Dedupe
 
                 if (foundRowS.Length < 1) //Condition for duplicate checking
                 {
+                    copyMail((Redemption.RDOMail)rdoContact, (Redemption.RDOFolder2)(rdoFolder));
                     if (strConcat != null)
                     {
                         DataRow assignRow1 = m_DupItemsDataTable.NewRow();//Adding new datarow
                         assignRow1[0] = fullString;// Adding  data value
                         m_DupItemsDataTable.Rows.Add(assignRow1);
                     }
-                    copyMail((Redemption.RDOMail)rdoContact, (Redemption.RDOFolder2)(rdoFolder));
                     results = 1;
                 }
                 else
@@ -1689,12 +1693,6 @@ namespace PrinoVex.Migration.Dedupe
 
                 if (foundRowS.Length < 1) //Condition for duplicate checking
                 {
-                    if (strPST != null)
-                    {
-                        DataRow assignRow1 = m_DupItemsDataTable.NewRow();//Adding new datarow
-                        assignRow1[0] = fullString;// Adding  data value
-                        m_DupItemsDataTable.Rows.Add(assignRow1);
-                    }
                     Application.DoEvents();
                     // Document items always go through the .msg round trip, and count as copied
                     // once it has saved them.
@@ -1710,8 +1708,8 @@ namespace PrinoVex.Migration.Dedupe
                     {
                         try
                         {
-                            // copyMail catches its own exceptions, so this fallback .msg import
-                            // only runs if something throws before copyMail's try.
+                            // When copyMail fails, the mail is imported from a .msg under the MSG
+                            // folder instead.
                             copyMail(objEmailItem, (Redemption.RDOFolder2)(rdoFolder));
                             results = 1;
                         }
@@ -1724,6 +1722,7 @@ namespace PrinoVex.Migration.Dedupe
                                 Redemption.RDOMail msgmail = ((Redemption.RDOItems)rdoFolder.Items).Add(rdoFolder.DefaultItemType);
                                 msgmail.Import(p_strDestPathForMail, rdoSaveAsType.olMSG);
                                 msgmail.Save();
+                                results = 1;
                             }
                             catch (Exception)
                             {
@@ -1731,6 +1730,14 @@ namespace PrinoVex.Migration.Dedupe
 
                         }
 
+                    }
+                    // The key is stored only once the mail has been copied, so a later copy of a
+                    // mail that failed is tried again.
+                    if (strPST != null && results == 1)
+                    {
+                        DataRow assignRow1 = m_DupItemsDataTable.NewRow();//Adding new datarow
+                        assignRow1[0] = fullString;// Adding  data value
+                        m_DupItemsDataTable.Rows.Add(assignRow1);
                     }
                 }
                 else

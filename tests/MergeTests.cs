@@ -248,6 +248,23 @@ namespace PrinoVex.Migration.Dedupe.Tests
                 start(frm);
             Assert.Equal(new[] { "IPM.Document Doc", "IPM.Note Plan", "IPM.Note.Custom Custom" }, load().Descendants("item").Select(x => x.Attribute("class").Value + " " + x.Attribute("Subject").Value));
             Assert.EndsWith(",0,3", report("FinalReport.csv").Single());
+
+            // When the copy fails (import.msg can't be written), the mail comes through the MSG
+            // folder instead, and counts.
+            string strBlocked = Path.Combine(Application.StartupPath, "import.msg");
+            File.Delete(strBlocked);
+            Directory.CreateDirectory(strBlocked);
+            try
+            {
+                using (Mainfrm frm = window(pst("Source", folder("Inbox", 0, strCustom))))
+                    start(frm, "Blocked.pst");
+            }
+            finally
+            {
+                Directory.Delete(strBlocked);
+            }
+            Assert.Equal(new[] { "Custom" }, subjects(load("Blocked.pst").Element("folder")));
+            Assert.EndsWith(",0,1", report("FinalReport.csv").Single());
         }
     }
 }
