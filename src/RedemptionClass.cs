@@ -103,23 +103,23 @@ namespace PrinoVex.Migration.Dedupe
                     m_SourceSession = new RDOSession();
                     // Files listed in lstPasswrdPST are opened with their stored password; all
                     // others are opened with no password.
-                    m_SourceStore = (RDOPstStore)m_SourceSession.LogonPstStore((string)strfilename, rdoStoreType.olStoreDefault, "", lstPasswrdPST[strfilename].ToString(), null);
+                    m_SourceStore = (RDOPstStore)m_SourceSession.LogonPstStore(strfilename, rdoStoreType.olStoreDefault, "", lstPasswrdPST[strfilename].ToString(), null);
                 }
                 else
                 {
                     m_SourceSession = new RDOSession();
-                    m_SourceStore = (RDOPstStore)m_SourceSession.LogonPstStore((string)strfilename, rdoStoreType.olStoreDefault, "PrinoVexPST", null, null);
+                    m_SourceStore = (RDOPstStore)m_SourceSession.LogonPstStore(strfilename, rdoStoreType.olStoreDefault, "PrinoVexPST", null, null);
                 }
                 m_strSourcePstPath = Path.GetFileName(strfilename);
 
                 Application.DoEvents();
                 // Items directly in the root are merged first; then each top-level folder is
                 // walked recursively.
-                mergePSTExec(m_SourceStore, m_SourceStore.IPMRootFolder as RDOFolder);
-                for (int i = 1; i <= ((RDOFolders)((RDOFolder)m_SourceStore.IPMRootFolder).Folders).Count; i++)
+                mergePSTExec(m_SourceStore, m_SourceStore.IPMRootFolder);
+                for (int i = 1; i <= m_SourceStore.IPMRootFolder.Folders.Count; i++)
                 {
                     Application.DoEvents();
-                    RDOFolder fSourceFolder = ((RDOFolders)((RDOFolder)m_SourceStore.IPMRootFolder).Folders)[i];
+                    RDOFolder fSourceFolder = m_SourceStore.IPMRootFolder.Folders[i];
                     mergePSTItems(m_SourceStore, fSourceFolder);
                 }
                 
@@ -127,7 +127,7 @@ namespace PrinoVex.Migration.Dedupe
                 // count, copied count.
                 Mainfrm.m_strmFinalRpt.WriteLine(strfilename + "," + m_strFullPSTpath + "," + m_iDup + "," + m_iItm);
                 Application.DoEvents();
-                ((RDOFolder)m_SourceStore.IPMRootFolder).Save();
+                m_SourceStore.IPMRootFolder.Save();
                 GC.Collect();
 
                 m_SourceSession.Logoff();
@@ -149,13 +149,13 @@ namespace PrinoVex.Migration.Dedupe
             {
                 Application.DoEvents();
                 mergePSTExec(sourceStore, rdoSearchFolder);
-                if (((RDOFolders)rdoSearchFolder.Folders).Count > 0)
+                if (rdoSearchFolder.Folders.Count > 0)
                 {
                     Application.DoEvents();
-                    for (int i = 1; i <= ((RDOFolders)rdoSearchFolder.Folders).Count; i++)
+                    for (int i = 1; i <= rdoSearchFolder.Folders.Count; i++)
                     {
                         Application.DoEvents();
-                        RDOFolder rdoInboxFolder = (RDOFolder)((RDOFolders)rdoSearchFolder.Folders)[i];
+                        RDOFolder rdoInboxFolder = rdoSearchFolder.Folders[i];
                         mergePSTItems(sourceStore, rdoInboxFolder);
                     }
                 }
@@ -186,7 +186,7 @@ namespace PrinoVex.Migration.Dedupe
                 // Default folders created in a new file are deleted so the destination only holds
                 // folders rebuilt from the source. They go from the last one down, as each
                 // deletion shifts the folders after it.
-                RDOFolders objFolders = (RDOFolders)m_objDestinationStore.IPMRootFolder.Folders;
+                RDOFolders objFolders = m_objDestinationStore.IPMRootFolder.Folders;
                 for (int iFld = objFolders.Count; iFld >= 1; iFld--)
                 {
                     objFolders[iFld].Delete();
@@ -305,7 +305,7 @@ namespace PrinoVex.Migration.Dedupe
                 {
                     fullpath = Application.StartupPath + "\\import.msg";
                     rdoMail.SaveAs(fullpath, rdoSaveAsType.olMSG);
-                    msgmail = (Redemption.RDOMail)objDestFolder.Items.Add(objDestFolder.DefaultItemType);
+                    msgmail = objDestFolder.Items.Add(objDestFolder.DefaultItemType);
                     msgmail.Import(fullpath, rdoSaveAsType.olMSG);
                     msgmail.Save();
                     Application.DoEvents();
@@ -335,12 +335,12 @@ namespace PrinoVex.Migration.Dedupe
             try
             {
                 // Redemption collections are 1-based, so indexes run from 1 to Count inclusive.
-                for (int iRow = 1; iRow <= ((RDOItems)rdoSearchFolder.Items).Count; iRow++)
+                for (int iRow = 1; iRow <= rdoSearchFolder.Items.Count; iRow++)
                 {
                     Application.DoEvents();
                     try
                     {
-                        RDOMail rdoMai = (RDOMail)(((RDOItems)rdoSearchFolder.Items)[iRow] as RDOMail);
+                        RDOMail rdoMai = rdoSearchFolder.Items[iRow] as RDOMail;
                         if (rdoMai == null)
                         {
                             continue;
@@ -915,10 +915,10 @@ namespace PrinoVex.Migration.Dedupe
                 {
                     // Members are 1-based; when Address is null, ToString throws and the whole
                     // list is skipped by the catch.
-                    EmailID = ((Redemption.RDOAddressEntry)rdoContact.Members[i + 1]).Name;
+                    EmailID = rdoContact.Members[i + 1].Name;
                     if (EmailID == null)
                         EmailID = "";
-                    members = ((Redemption.RDOAddressEntry)rdoContact.Members[i + 1]).Address.ToString();
+                    members = rdoContact.Members[i + 1].Address.ToString();
                     if (members == null)
                         members = "";
                     strConcat = strConcat + ',' + EmailID + ',' + members;
@@ -1647,9 +1647,9 @@ namespace PrinoVex.Migration.Dedupe
                 string strFolderPath = "";
                 string strPST = "";
                 Application.DoEvents();
-                for (int iAttCnt = 1; iAttCnt <= ((Redemption.RDOAttachments)objEmailItem.Attachments).Count; iAttCnt++)
+                for (int iAttCnt = 1; iAttCnt <= objEmailItem.Attachments.Count; iAttCnt++)
                 {
-                    strAttchmntName = strAttchmntName + ((Redemption.RDOAttachment)((Redemption.RDOAttachments)objEmailItem.Attachments)[iAttCnt]).FileName + '-';
+                    strAttchmntName = strAttchmntName + objEmailItem.Attachments[iAttCnt].FileName + '-';
                 }
                 strAttchmntName = strAttchmntName.TrimEnd('-');
                 strFolderPath = ((Redemption.RDOFolder2)objEmailItem.Parent).FolderPath;
@@ -1699,7 +1699,7 @@ namespace PrinoVex.Migration.Dedupe
                     if (objEmailItem.MessageClass.Contains("IPM.Document"))
                     {
                         objEmailItem.SaveAs(p_strDestPathForMail, rdoSaveAsType.olMSG);
-                        Redemption.RDOMail msgmail = ((Redemption.RDOItems)rdoFolder.Items).Add(rdoFolder.DefaultItemType);
+                        Redemption.RDOMail msgmail = rdoFolder.Items.Add(rdoFolder.DefaultItemType);
                         msgmail.Import(p_strDestPathForMail, rdoSaveAsType.olMSG);
                         msgmail.Save();
                         results = 1;
@@ -1719,7 +1719,7 @@ namespace PrinoVex.Migration.Dedupe
                             {
                                 objEmailItem.SaveAs(p_strDestPathForMail, rdoSaveAsType.olMSG);
 
-                                Redemption.RDOMail msgmail = ((Redemption.RDOItems)rdoFolder.Items).Add(rdoFolder.DefaultItemType);
+                                Redemption.RDOMail msgmail = rdoFolder.Items.Add(rdoFolder.DefaultItemType);
                                 msgmail.Import(p_strDestPathForMail, rdoSaveAsType.olMSG);
                                 msgmail.Save();
                                 results = 1;
