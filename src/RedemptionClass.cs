@@ -234,8 +234,6 @@ namespace PrinoVex.Migration.Dedupe
         {
             try
             {
-                string p_strResult = null;
-                string p_strNewPath = null;
                 if (File.Exists(p_strPathToSave))
                 {
                     string p_strPstName = Path.GetFileName(p_strPathToSave);
@@ -243,8 +241,7 @@ namespace PrinoVex.Migration.Dedupe
                     string fileNameWhitoutExtn = Path.GetFileNameWithoutExtension(p_strPathToSave);
                     string p_strDestPath = Path.GetDirectoryName(p_strPathToSave);
                     p_strPstName = getNewPstName(p_strDestPath, fileNameWhitoutExtn, fileExtension);
-                    p_strResult = p_strPstName;
-                    m_strnwPSTname = p_strResult;
+                    m_strnwPSTname = p_strPstName;
                 }
             }
             catch (Exception objEx)
@@ -269,11 +266,9 @@ namespace PrinoVex.Migration.Dedupe
                 // exists is returned.
                 for (int i = 1; i < 100; i++)
                 {
-                    pstNewName = null;
-                    string path;
                     // Example: "Out" with ".pst" gives "Out(1).pst" first.
                     pstNewName = p_strPstName + '(' + i + ')' + p_Extension;
-                    path = Path.Combine(p_strDestPath, pstNewName);
+                    string path = Path.Combine(p_strDestPath, pstNewName);
                     if (!File.Exists(path))
                         break;
                 }
@@ -483,11 +478,6 @@ namespace PrinoVex.Migration.Dedupe
         /// <returns></returns>
         private string ANSIDateFormat(int p_iYear, int p_iMonth, int p_iDay, int p_iHr, int p_iMin, int p_iSec, bool OnlyDate)
         {
-            int day = 0;
-            int month = 0;
-            int hr = 0;
-            int min = 0;
-            int sec = 0;
             string Sec = "";
             string Day = "";
             string Month = "";
@@ -497,36 +487,31 @@ namespace PrinoVex.Migration.Dedupe
             string returnString = "";
             try
             {
-                month = p_iMonth;
-                day = p_iDay;
-                hr = p_iHr;
-                min = p_iMin;
-                sec = p_iSec;
                 Application.DoEvents();
                 Year = p_iYear.ToString();
 
-                if (month < 10)
-                    Month = "0" + month.ToString();
+                if (p_iMonth < 10)
+                    Month = "0" + p_iMonth.ToString();
                 else
-                    Month = month.ToString();
+                    Month = p_iMonth.ToString();
                 // Each part is padded to two digits, so keys sort and match as fixed-width text.
                 // Example: 2015, 3, 7, 9, 5, 2 gives "2015-03-07 09:05:02".
-                if (day < 10)
-                    Day = "0" + day.ToString();
+                if (p_iDay < 10)
+                    Day = "0" + p_iDay.ToString();
                 else
-                    Day = day.ToString();
-                if (hr < 10)
-                    Hr = "0" + hr.ToString();
+                    Day = p_iDay.ToString();
+                if (p_iHr < 10)
+                    Hr = "0" + p_iHr.ToString();
                 else
-                    Hr = hr.ToString();
-                if (min < 10)
-                    Min = "0" + min.ToString();
+                    Hr = p_iHr.ToString();
+                if (p_iMin < 10)
+                    Min = "0" + p_iMin.ToString();
                 else
-                    Min = min.ToString();
-                if (sec < 10)
-                    Sec = "0" + sec.ToString();
+                    Min = p_iMin.ToString();
+                if (p_iSec < 10)
+                    Sec = "0" + p_iSec.ToString();
                 else
-                    Sec = sec.ToString();
+                    Sec = p_iSec.ToString();
 
                 StringBuilder returnbuild = new StringBuilder(100);
                 if (OnlyDate)
@@ -762,12 +747,6 @@ namespace PrinoVex.Migration.Dedupe
         /// <returns></returns>
         private string createDateTime(int p_iDay, int p_iMonth, int p_iSec, int p_iMin, int p_iHr, int p_iYear)
         {
-            int day = 0;
-            int month = 0;
-            int hr = 0;
-            int min = 0;
-            int sec = 0;
-            int s = 0;
             string Sec = "";
             string Day = "";
             string Month = "";
@@ -777,47 +756,40 @@ namespace PrinoVex.Migration.Dedupe
             string returnString = "";
             try
             {
-                day = p_iDay;
-                month = p_iMonth;
-                sec = p_iSec;
-                min = p_iMin;
-                hr = p_iHr;
                 Year = p_iYear.ToString();
                 Application.DoEvents();
                 // A zero second moves the minute back by one while the seconds stay "00". Example:
                 // 12:30:00 becomes "12:29:00", but 12:00:00 stays "12:00:00" because the minute is
                 // not below zero. Mail keys depend on this exact text.
-                if (sec > 0)
+                if (p_iSec > 0)
                 {
-                    s = sec;
-                    if (s < 10)
-                        Sec = "0" + s.ToString();
+                    if (p_iSec < 10)
+                        Sec = "0" + p_iSec.ToString();
                     else
-                        Sec = s.ToString();
+                        Sec = p_iSec.ToString();
                 }
                 else
                 {
-                    s = sec;
-                    if (min > 0)
-                        min = (min - 1);
-                    Sec = "0" + s.ToString();
+                    if (p_iMin > 0)
+                        p_iMin = (p_iMin - 1);
+                    Sec = "0" + p_iSec.ToString();
                 }
-                if (min < 10)
-                    Min = "0" + min.ToString();
+                if (p_iMin < 10)
+                    Min = "0" + p_iMin.ToString();
                 else
-                    Min = min.ToString();
-                if (hr < 10)
-                    Hr = "0" + hr.ToString();
+                    Min = p_iMin.ToString();
+                if (p_iHr < 10)
+                    Hr = "0" + p_iHr.ToString();
                 else
-                    Hr = hr.ToString();
-                if (day < 10)
-                    Day = "0" + day.ToString();
+                    Hr = p_iHr.ToString();
+                if (p_iDay < 10)
+                    Day = "0" + p_iDay.ToString();
                 else
-                    Day = day.ToString();
-                if (month < 10)
-                    Month = "0" + month.ToString();
+                    Day = p_iDay.ToString();
+                if (p_iMonth < 10)
+                    Month = "0" + p_iMonth.ToString();
                 else
-                    Month = month.ToString();
+                    Month = p_iMonth.ToString();
                 StringBuilder returnbuild = new StringBuilder(100);
                 returnbuild.AppendFormat("{0}-{1}-{2} {3}:{4}:{5}", Year, Month, Day, Hr, Min, Sec);
                 returnString = returnbuild.ToString();
@@ -1201,9 +1173,7 @@ namespace PrinoVex.Migration.Dedupe
                 else
                     JrnlType = objJournalItem.Type;
                 Application.DoEvents();
-                DateTime JrnlStDt = objJournalItem.Start;
-                // Adding zero seconds leaves the time unchanged.
-                DateTime JrnlStartDate = JrnlStDt.AddSeconds(0D);
+                DateTime JrnlStartDate = objJournalItem.Start;
                 string strStartTime = ANSIDateFormat(JrnlStartDate.Year, JrnlStartDate.Month, JrnlStartDate.Day, JrnlStartDate.Hour, JrnlStartDate.Minute, JrnlStartDate.Second, false);
 
                 pstfoldername = ((Redemption.RDOFolder2)objJournalItem.Parent).FolderPath;
@@ -1417,8 +1387,7 @@ namespace PrinoVex.Migration.Dedupe
                 else
                     strOwner = rdoTask.Owner;
 
-                DateTime TskStDt = rdoTask.StartDate;
-                DateTime start = TskStDt.AddSeconds(0D);
+                DateTime start = rdoTask.StartDate;
                 // Task keys include the start time to the second; tasks with the same subject,
                 // categories and owner but different starts are kept.
                 string strStartTime = ANSIDateFormat(start.Year, start.Month, start.Day, start.Hour, start.Minute, start.Second, false);
