@@ -866,8 +866,8 @@ namespace PrinoVex.Migration.Dedupe
         /// This method used to merge distribution list
         /// </summary>
         /// <param name="rdoDestFolder"></param>
-        /// <param name="rdoContact"></param>
-        private void mergeDistributnItems(Redemption.RDOFolder rdoDestFolder, Redemption.RDODistListItem rdoContact)
+        /// <param name="rdoDistList"></param>
+        private void mergeDistributnItems(Redemption.RDOFolder rdoDestFolder, Redemption.RDODistListItem rdoDistList)
         {
             try
             {
@@ -875,25 +875,25 @@ namespace PrinoVex.Migration.Dedupe
                 int results = 0;
                 string pstfoldername = null;
                 string FullName = null;
-                string EmailID = null;
-                string members = null;
+                string MemberName = null;
+                string MemberAddress = null;
                 string strConcat = null;
-                pstfoldername = ((Redemption.RDOFolder2)rdoContact.Parent).FolderPath;
+                pstfoldername = ((Redemption.RDOFolder2)rdoDistList.Parent).FolderPath;
                 pstfoldername = pstfoldername.TrimStart('\\');
-                FullName = rdoContact.DLName;
+                FullName = rdoDistList.DLName;
                 if (FullName == null)
                     FullName = "";
-                for (int i = 0; i < rdoContact.MemberCount; i++)
+                for (int i = 0; i < rdoDistList.MemberCount; i++)
                 {
                     // Members are 1-based; when Address is null, ToString throws and the whole
                     // list is skipped by the catch.
-                    EmailID = rdoContact.Members[i + 1].Name;
-                    if (EmailID == null)
-                        EmailID = "";
-                    members = rdoContact.Members[i + 1].Address.ToString();
-                    if (members == null)
-                        members = "";
-                    strConcat = strConcat + ',' + EmailID + ',' + members;
+                    MemberName = rdoDistList.Members[i + 1].Name;
+                    if (MemberName == null)
+                        MemberName = "";
+                    MemberAddress = rdoDistList.Members[i + 1].Address.ToString();
+                    if (MemberAddress == null)
+                        MemberAddress = "";
+                    strConcat = strConcat + ',' + MemberName + ',' + MemberAddress;
                 }
                 Application.DoEvents();
                 // The list key is its name then name and address pairs in member order, so the
@@ -914,7 +914,7 @@ namespace PrinoVex.Migration.Dedupe
                 DataRow[] foundRowS = m_DupItemsDataTable.Select("DuplicateStr='" + strConcat + "'"); // validation pupose
                 if (foundRowS.Length < 1) //Condition for duplicate checking
                 {
-                    copyMail((Redemption.RDOMail)rdoContact, (Redemption.RDOFolder2)(rdoDestFolder));
+                    copyMail((Redemption.RDOMail)rdoDistList, (Redemption.RDOFolder2)(rdoDestFolder));
                     if (strConcat != null)
                     {
                         DataRow assignRow1 = m_DupItemsDataTable.NewRow();//Adding new datarow
@@ -934,15 +934,15 @@ namespace PrinoVex.Migration.Dedupe
                         if (pstfoldername.Contains(","))
                             
                             pstfoldername = pstfoldername.Replace(',', '_');
-                        if (rdoContact.Subject.Contains(","))
-                            rdoContact.Subject = rdoContact.Subject.Replace(',', '_');
+                        if (rdoDistList.Subject.Contains(","))
+                            rdoDistList.Subject = rdoDistList.Subject.Replace(',', '_');
 
-                        if (rdoContact.SenderEmailAddress.Contains(","))
-                            rdoContact.SenderEmailAddress = rdoContact.SenderEmailAddress.Replace(',', '_');
+                        if (rdoDistList.SenderEmailAddress.Contains(","))
+                            rdoDistList.SenderEmailAddress = rdoDistList.SenderEmailAddress.Replace(',', '_');
                         // Report fields have commas replaced with '_' to keep the four CSV
                         // columns. The Subject and sender are changed on the source item itself,
                         // and m_strSourcePstPath stays changed for later lines.
-                        Mainfrm.m_strmwrFile.WriteLine(m_strSourcePstPath + ',' + pstfoldername + ',' + rdoContact.Subject + ',' + rdoContact.SenderEmailAddress);
+                        Mainfrm.m_strmwrFile.WriteLine(m_strSourcePstPath + ',' + pstfoldername + ',' + rdoDistList.Subject + ',' + rdoDistList.SenderEmailAddress);
                         results = 2;
                     }
                     catch (Exception objEx)
@@ -1472,16 +1472,16 @@ namespace PrinoVex.Migration.Dedupe
             try
             {
                 int results = 0;
-                string pstfoldername = "";
                 string FullName = "";
+                string FileAs = "";
                 string EmailID = "";
                 Application.DoEvents();
                 if (string.IsNullOrEmpty(rdoContact.FullName))
-                    pstfoldername = "";
+                    FullName = "";
                 else
                 {
-                    pstfoldername = rdoContact.FullName;
-                    pstfoldername = pstfoldername.Replace("'", "''");
+                    FullName = rdoContact.FullName;
+                    FullName = FullName.Replace("'", "''");
                 }
 
 
@@ -1496,11 +1496,11 @@ namespace PrinoVex.Migration.Dedupe
 
                
                 if (string.IsNullOrEmpty(rdoContact.FileAs))
-                    FullName = "";
+                    FileAs = "";
                 else
                 {
-                    FullName = rdoContact.FileAs;
-                    FullName = FullName.Replace("'", "''");
+                    FileAs = rdoContact.FileAs;
+                    FileAs = FileAs.Replace("'", "''");
                 }
 
 
@@ -1510,9 +1510,9 @@ namespace PrinoVex.Migration.Dedupe
                 // across-folders option the folder path is left out, so the same contact in two
                 // folders counts once.
                 if (m_rbtAcrossFldr)
-                    strConcat = pstfoldername.Trim() + ',' + EmailID.Trim() + ',' + FullName.Trim();
+                    strConcat = FullName.Trim() + ',' + EmailID.Trim() + ',' + FileAs.Trim();
                 else
-                    strConcat = strPath + ',' + pstfoldername.Trim() + ',' + EmailID.Trim() + ',' + FullName.Trim();
+                    strConcat = strPath + ',' + FullName.Trim() + ',' + EmailID.Trim() + ',' + FileAs.Trim();
                 Application.DoEvents();
                 string fullString = strConcat;
                 // Formatter
@@ -1614,7 +1614,7 @@ namespace PrinoVex.Migration.Dedupe
                     strRecDate = "";
                 string strAttchmntName = "";
                 string strFolderPath = "";
-                string strPST = "";
+                string strConcat = "";
                 Application.DoEvents();
                 for (int iAttCnt = 1; iAttCnt <= objEmailItem.Attachments.Count; iAttCnt++)
                 {
@@ -1628,13 +1628,13 @@ namespace PrinoVex.Migration.Dedupe
                 // The across-folders option drops the folder from the key so the same mail in
                 // different folders counts as a duplicate.
                 if (m_rbtAcrossFldr)
-                    strPST = SenderEmailAddress.Trim() + ',' + strSubject.Trim() + ',' + strRecDate.Trim() + ',' + objEmailItem.Attachments.Count + ',' + strAttchmntName.Trim();
+                    strConcat = SenderEmailAddress.Trim() + ',' + strSubject.Trim() + ',' + strRecDate.Trim() + ',' + objEmailItem.Attachments.Count + ',' + strAttchmntName.Trim();
                 else
-                    strPST = strFolderPath.Trim() + ',' + SenderEmailAddress.Trim() + ',' + strSubject.Trim() + ',' + strRecDate.Trim() + ',' + objEmailItem.Attachments.Count + ',' + strAttchmntName.Trim();
+                    strConcat = strFolderPath.Trim() + ',' + SenderEmailAddress.Trim() + ',' + strSubject.Trim() + ',' + strRecDate.Trim() + ',' + objEmailItem.Attachments.Count + ',' + strAttchmntName.Trim();
                 // The subject, attachment count and attachment names are appended a second time
                 // with no separator, so this key differs in layout from the other item kinds; any
                 // change here changes which mails count as duplicates.
-                strPST = strPST + strSubject.Trim() + ',' + objEmailItem.Attachments.Count + ',' + strAttchmntName.Trim();
+                strConcat = strConcat + strSubject.Trim() + ',' + objEmailItem.Attachments.Count + ',' + strAttchmntName.Trim();
                 Application.DoEvents();
                 if (objEmailItem.Body != null)
                 {
@@ -1642,23 +1642,23 @@ namespace PrinoVex.Migration.Dedupe
                     // Spaces are stripped and the body is reduced to a 32-character hex MD5 digest
                     // before it joins the key, so the key stays short and bodies differing only in
                     // spaces match. Example: "Hello world" and "Helloworld" give the same digest.
-                    strPST = strPST + ',' + createMD5Hash((strBody.Replace(" ", string.Empty)));
+                    strConcat = strConcat + ',' + createMD5Hash((strBody.Replace(" ", string.Empty)));
                 }
                 if (objEmailItem.HTMLBody != null)
                 {
                     string strHTMLBody = (objEmailItem.HTMLBody).Trim();
-                    strPST = strPST + ',' + createMD5Hash((strHTMLBody.Replace(" ", string.Empty)));
+                    strConcat = strConcat + ',' + createMD5Hash((strHTMLBody.Replace(" ", string.Empty)));
                 }
                 int results = 0;
                 // Every mail's folder path and full key are written at error level.
                 m_objLog4Net.Error("Folderpath" + strFolderPath);
-                m_objLog4Net.Error("Mails" + strPST);
+                m_objLog4Net.Error("Mails" + strConcat);
                 // Formatter
-                string fullString = strPST;
-                strPST = strPST.Replace("'", "''");
+                string fullString = strConcat;
+                strConcat = strConcat.Replace("'", "''");
                 // The mail key is stored unquoted and queried with quotes doubled; both forms must
-                // be built from the same strPST or a repeat mail will be copied again.
-                DataRow[] foundRowS = m_DupItemsDataTable.Select("DuplicateStr='" + strPST + "'"); // validation pupose
+                // be built from the same strConcat or a repeat mail will be copied again.
+                DataRow[] foundRowS = m_DupItemsDataTable.Select("DuplicateStr='" + strConcat + "'"); // validation pupose
 
                 if (foundRowS.Length < 1) //Condition for duplicate checking
                 {
@@ -1702,7 +1702,7 @@ namespace PrinoVex.Migration.Dedupe
                     }
                     // The key is stored only once the mail has been copied, so a later copy of a
                     // mail that failed is tried again.
-                    if (strPST != null && results == 1)
+                    if (strConcat != null && results == 1)
                     {
                         DataRow assignRow1 = m_DupItemsDataTable.NewRow();//Adding new datarow
                         assignRow1[0] = fullString;// Adding  data value
