@@ -155,8 +155,8 @@ namespace PrinoVex.Migration.Dedupe
                     for (int i = 1; i <= rdoSearchFolder.Folders.Count; i++)
                     {
                         Application.DoEvents();
-                        RDOFolder rdoInboxFolder = rdoSearchFolder.Folders[i];
-                        mergePSTItems(sourceStore, rdoInboxFolder);
+                        RDOFolder rdoSubFolder = rdoSearchFolder.Folders[i];
+                        mergePSTItems(sourceStore, rdoSubFolder);
                     }
                 }
             }
@@ -326,7 +326,7 @@ namespace PrinoVex.Migration.Dedupe
         private void mergePSTExec(RDOPstStore sourceStore, Redemption.RDOFolder rdoSearchFolder)
         {
             m_lstFldrName = new ListDictionary();
-            RDOFolder objFolder1 = null;
+            RDOFolder objDestFolder = null;
             try
             {
                 // Redemption collections are 1-based, so indexes run from 1 to Count inclusive.
@@ -335,31 +335,31 @@ namespace PrinoVex.Migration.Dedupe
                     Application.DoEvents();
                     try
                     {
-                        RDOMail rdoMai = rdoSearchFolder.Items[iRow] as RDOMail;
-                        if (rdoMai == null)
+                        RDOMail rdoMail = rdoSearchFolder.Items[iRow] as RDOMail;
+                        if (rdoMail == null)
                         {
                             continue;
                         }
                         Application.DoEvents();
-                        RDOFolder2 rdoFolder = (Redemption.RDOFolder2)rdoMai.Parent;
+                        RDOFolder2 rdoFolder = (Redemption.RDOFolder2)rdoMail.Parent;
                         string strPath = rdoFolder.FolderPath.ToString();
                         // Destination folders are cached by source path for the whole file, so
                         // getFolder runs once per source folder.
                         if (m_folderList.Contains(strPath))
                         {
                             Application.DoEvents();
-                            objFolder1 = (RDOFolder)m_folderList[strPath];
-                            addItemToDestination(objFolder1, rdoMai);
+                            objDestFolder = (RDOFolder)m_folderList[strPath];
+                            addItemToDestination(objDestFolder, rdoMail);
                             Application.DoEvents();
                         }
                         else
                         {
-                            objFolder1 = getFolder(sourceStore, rdoFolder, strPath);
-                            if (objFolder1 != null)
+                            objDestFolder = getFolder(sourceStore, rdoFolder, strPath);
+                            if (objDestFolder != null)
                             {
                                 Application.DoEvents();
-                                addItemToDestination(objFolder1, rdoMai);
-                                m_folderList.Add(strPath, objFolder1);
+                                addItemToDestination(objDestFolder, rdoMail);
+                                m_folderList.Add(strPath, objDestFolder);
                                 Application.DoEvents();
                             }
                         }
@@ -540,12 +540,12 @@ namespace PrinoVex.Migration.Dedupe
         internal Redemption.RDOFolder getFolder(RDOPstStore sourceStore, Redemption.RDOFolder2 rdoSourceFolder, string folderPath)
         {
             RDOFolder rdoFolder = null;
-            RDOFolder iFolder = null;
+            RDOFolder rdoParent = null;
             string strDupfolder = "\\\\";
             string strModifldrPath = "";
             string[] arrDestFolders = null;
             string[] folders = null;
-            RDOFolder fol = null;
+            RDOFolder sourceFolder = null;
             string sourceFld = null;
             string folderPath2 = null;
             int defaultItemType = 0;
@@ -600,8 +600,8 @@ namespace PrinoVex.Migration.Dedupe
 
                             sourceFld = sourceFld.TrimEnd('\\');
 
-                            fol = m_SourceSession.GetFolderFromPath(sourceFld);
-                            defaultItemType = fol.DefaultItemType;
+                            sourceFolder = m_SourceSession.GetFolderFromPath(sourceFld);
+                            defaultItemType = sourceFolder.DefaultItemType;
 
                         }
                         catch
@@ -668,7 +668,7 @@ namespace PrinoVex.Migration.Dedupe
                     catch { }
 
                     // A null here means the level does not exist; it is created under the previous
-                    // level's folder. At the first level iFolder is still null, so creation there
+                    // level's folder. At the first level rdoParent is still null, so creation there
                     // throws and is caught.
                     if (rdoFolder == null)
                     {
@@ -684,27 +684,27 @@ namespace PrinoVex.Migration.Dedupe
                             case 1:
                                 if (blnFnameChanged)
                                     finalFolder += "_Calendars";
-                                rdoFolder = iFolder.Folders.Add(finalFolder, rdoDefaultFolders.olFolderCalendar);
+                                rdoFolder = rdoParent.Folders.Add(finalFolder, rdoDefaultFolders.olFolderCalendar);
                                 break;
                             case 2:
                                 if (blnFnameChanged)
                                     finalFolder += "_Contacts";
-                                rdoFolder = iFolder.Folders.Add(finalFolder, rdoDefaultFolders.olFolderContacts);
+                                rdoFolder = rdoParent.Folders.Add(finalFolder, rdoDefaultFolders.olFolderContacts);
                                 break;
                             case 3:
                                 if (blnFnameChanged)
                                     finalFolder += "_Tasks";
-                                rdoFolder = iFolder.Folders.Add(finalFolder, rdoDefaultFolders.olFolderTasks);
+                                rdoFolder = rdoParent.Folders.Add(finalFolder, rdoDefaultFolders.olFolderTasks);
                                 break;
                             case 4:
                                 if (blnFnameChanged)
                                     finalFolder += "_Journals";
-                                rdoFolder = iFolder.Folders.Add(finalFolder, rdoDefaultFolders.olFolderJournal);
+                                rdoFolder = rdoParent.Folders.Add(finalFolder, rdoDefaultFolders.olFolderJournal);
                                 break;
                             case 5:
                                 if (blnFnameChanged)
                                     finalFolder += "_Notes";
-                                rdoFolder = iFolder.Folders.Add(finalFolder, rdoDefaultFolders.olFolderNotes);
+                                rdoFolder = rdoParent.Folders.Add(finalFolder, rdoDefaultFolders.olFolderNotes);
                                 break;
                             default:
                                 try
@@ -712,7 +712,7 @@ namespace PrinoVex.Migration.Dedupe
                                     if (blnFnameChanged)
                                         finalFolder += "_Mails";
 
-                                    rdoFolder = iFolder.Folders.Add(finalFolder, rdoDefaultFolders.olFolderInbox);
+                                    rdoFolder = rdoParent.Folders.Add(finalFolder, rdoDefaultFolders.olFolderInbox);
                                 }
                                 catch (Exception objEx)
                                 {
@@ -725,7 +725,7 @@ namespace PrinoVex.Migration.Dedupe
                     // The folder found or created becomes the parent for the next level, and the
                     // last one is returned. A failure at any level leaves null, and the caller
                     // then skips the item.
-                    iFolder = rdoFolder;
+                    rdoParent = rdoFolder;
                 }
             }
             catch (Exception objEx)
@@ -814,14 +814,14 @@ namespace PrinoVex.Migration.Dedupe
 
             // Convert the input string to a byte array and compute the hash.
             byte[] data = Encoding.UTF8.GetBytes(input);
-            byte[] new1 = md5Hasher.ComputeHash(data);
+            byte[] hash = md5Hasher.ComputeHash(data);
             StringBuilder sBuilder = new StringBuilder();
 
-            for (int i = 0; i < new1.Length; i++)
+            for (int i = 0; i < hash.Length; i++)
             {
                 // "X2" writes each of the 16 hash bytes as two uppercase hex digits, giving a
                 // 32-character string.
-                sBuilder.Append(new1[i].ToString("X2"));
+                sBuilder.Append(hash[i].ToString("X2"));
             }
 
             return sBuilder.ToString();
@@ -1275,10 +1275,10 @@ namespace PrinoVex.Migration.Dedupe
                     strLocation = strLocation.Replace("'", "''");
                 }
                 Application.DoEvents();
-                DateTime stDtBfr = objCalenderItem.Start;
+                DateTime dtStart = objCalenderItem.Start;
                 // Calendar keys use the start time to the second, so two copies of a meeting count
                 // as one only if their starts match exactly.
-                string stRcvDtSd = ANSIDateFormat(stDtBfr.Year, stDtBfr.Month, stDtBfr.Day, stDtBfr.Hour, stDtBfr.Minute, stDtBfr.Second, false);
+                string strStartTime = ANSIDateFormat(dtStart.Year, dtStart.Month, dtStart.Day, dtStart.Hour, dtStart.Minute, dtStart.Second, false);
                 strFldPath = ((Redemption.RDOFolder2)objCalenderItem.Parent).FolderPath;
                 strFldPath = strFldPath.TrimStart('\\');
                 // The store name, the first path segment, is dropped so keys match across files
@@ -1287,9 +1287,9 @@ namespace PrinoVex.Migration.Dedupe
                     strFldPath = strFldPath.Substring(strFldPath.IndexOf('\\'));
                 string strConcat = null;
                 if(m_rbtAcrossFldr)
-                    strConcat = strLocation + ',' + stRcvDtSd + ',' +  strSubject.Trim();
+                    strConcat = strLocation + ',' + strStartTime + ',' +  strSubject.Trim();
                 else
-                    strConcat = strFldPath + ',' + strLocation + ',' + stRcvDtSd + ',' + strSubject.Trim();
+                    strConcat = strFldPath + ',' + strLocation + ',' + strStartTime + ',' + strSubject.Trim();
                 string fullString = strConcat;
                 // Formatter
                 strConcat = strConcat.Replace("'", "''");
